@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Garage : MonoBehaviour {
+    public static bool BuyText;
+}
