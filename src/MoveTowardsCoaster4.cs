@@ -24,7 +24,7 @@ public class MoveTowardsCoaster4 : MonoBehaviour {
 
     void OnTriggerEnter(Collider Other)
     {
-        if (Other.gameObject.CompareTag("Cart3"))
+        if (Other.gameObject.CompareTag("Cart4"))
         {
             ReachedAtStop = true;
             GetComponent<Animator>().SetBool("ReachAtStop", true);

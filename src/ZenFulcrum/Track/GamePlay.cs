@@ -260,6 +260,7 @@ namespace ZenFulcrum.Track {
 			}
 			if (Other.gameObject.CompareTag ("Coin")) {
 				GameObject.Find ("Cart").transform.FindChild ("CoinParticle").transform.gameObject.SetActive (true);
+				PlayUI.count++;
 				Invoke ("CoinParticleOFF", 1f);
 			}
 			if (Other.gameObject.CompareTag ("Water")) {
