@@ -51,6 +51,7 @@ public static class Program
             .FirstOrDefault(s => s.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) != null);
         if (script == null) Console.WriteLine("no script here has a public method " + method);
         else Engine.Call(script, method, args);
+        Engine.Frame(Step);
     }
 
     public static void Wait(float seconds)
@@ -64,6 +65,7 @@ public static class Program
         if (!obj) Console.WriteLine("no active object named " + name);
         else if (!other) Console.WriteLine("no active object tagged " + tag);
         else obj.SendMessage(message, message == "OnCollisionEnter" ? (object)new Collision(other) : other.GetComponent<Collider>());
+        Engine.Frame(Step);
     }
 
     static void Show()

@@ -232,7 +232,6 @@ public class JobTests : GameTest
         Level(1, 2);
         Script<PlayUI>().SpeedSlider.value = 11;
         Enter("Turn");
-        Program.Wait(Program.Step);
         Assert.All(new[] { "Cart", "Cart2", "Cart3", "Cart4" }, cart => Assert.False(Named(cart).GetComponent<TrackCart>().enabled));
         Assert.Null(Named("Cart2").GetComponent<FixedJoint>());
         Assert.Null(Named("Cart3").GetComponent<FixedJoint>());
@@ -252,7 +251,6 @@ public class JobTests : GameTest
         Assert.False(Active("Main Camera"));
         Assert.Equal(RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotation, Named("Cart4").GetComponent<Rigidbody>().constraints);
         Assert.Equal(0, Time.timeScale);
-        Program.Wait(Program.Step);
         Assert.Null(GameObject.Find("Cart"));
     }
 
@@ -353,8 +351,7 @@ public class JobTests : GameTest
         Program.Wait(1);
         Assert.Equal(1.5f, (start - passenger.position).magnitude, 3);
         Program.Touch("Passenger4", "OnTriggerEnter", "Cart3");
-        Program.Wait(1);
-        Assert.Equal(3f, (start - passenger.position).magnitude, 3);
+        Assert.Equal(1.5f + 1.5f * Program.Step, (start - passenger.position).magnitude, 3);
         Assert.False(passenger.GetComponent<Animator>().GetBool("ReachAtStop"));
 
         Program.Touch("Passenger4", "OnTriggerEnter", "Cart4");
