@@ -54,7 +54,7 @@ public abstract class GameTest
 
     protected static void Finish()
     {
-        for (int i = 0; i <= 151; i++) Program.Touch("Cart", "OnTriggerStay", "CoasterStop");
+        for (int i = 0; i < 152; i++) Program.Touch("Cart", "OnTriggerStay", "CoasterStop");
     }
 
     protected int Count(string text)
