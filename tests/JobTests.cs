@@ -289,8 +289,10 @@ public class JobTests : GameTest
         ui.OnRestart();
         Program.Wait(Program.Step);
         Assert.NotSame(ui, Script<PlayUI>());
-        Script<PlayUI>().OnLevelCompleteReplay();
+        ui = Script<PlayUI>();
+        ui.OnLevelCompleteReplay();
         Program.Wait(Program.Step);
+        Assert.NotSame(ui, Script<PlayUI>());
         Script<PlayUI>().OnHome();
         Program.Wait(Program.Step);
         Assert.True(Active("MainMenuPanel"));
