@@ -11,7 +11,7 @@ public class MoveUp : MonoBehaviour {
         if (BallonUp == true)
         {
             GetComponent<Rigidbody>().AddForce(Vector3.up * BallonUpSpeed);
-        if (GetComponent<Rigidbody>().position.y == StopPosition)
+        if (GetComponent<Rigidbody>().position.y >= StopPosition)
             {
                 BallonUp = false;
                 

@@ -369,5 +369,9 @@ public class JobTests : GameTest
         float start = Named("Balloon").transform.position.y;
         Program.Wait(1);
         Assert.True(Named("Balloon").transform.position.y > start);
+        Program.Wait(4);
+        float speed = Named("Balloon").GetComponent<Rigidbody>().velocity.y;
+        Program.Wait(1);
+        Assert.Equal(speed, Named("Balloon").GetComponent<Rigidbody>().velocity.y);
     }
 }
