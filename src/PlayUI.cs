@@ -296,12 +296,12 @@ public class PlayUI : MonoBehaviour {
         
         if (PlayerPrefs.GetInt("Mode") == 1)
         {
-            GameObject.Find("TurnColliders").gameObject.SetActive(false);
+            GameObject.Find("TurnColliders").SetActive(false);
             TCollider.SetActive(false);
         }
         else if (PlayerPrefs.GetInt("Mode") == 2)
         {
-            GameObject.Find("TurnColliders").gameObject.SetActive(true);
+            GameObject.Find("TurnColliders").SetActive(true);
         }
     }
     public void OnPlay()
@@ -338,7 +338,7 @@ public class PlayUI : MonoBehaviour {
         RenderSettings.skybox = SpaceSky;
         RainBtn.gameObject.SetActive(false);
         SnowBtn.gameObject.SetActive(false);
-        GameObject.Find("Pillers").gameObject.SetActive(false);
+        GameObject.Find("Pillers").SetActive(false);
         RenderSettings.ambientIntensity = 0.5f;               
        
     }

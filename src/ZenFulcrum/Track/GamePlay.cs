@@ -163,21 +163,21 @@ namespace ZenFulcrum.Track {
 		}
 		void OnTriggerEnter(Collider Other){
 			if (Other.gameObject.CompareTag ("Spinner")) {
-				GameObject.Find ("Stunts").transform.FindChild ("Spinner").transform.gameObject.SetActive (false);
+				GameObject.Find ("Stunts").transform.FindChild ("Spinner").gameObject.SetActive (false);
 				collosion_no--;
 				collosiontext.text = " Life: " + collosion_no;
 				CollosionPAnel.SetActive (true);
 				Invoke ("PanelOFf", 2);
 			}
 			if (Other.gameObject.CompareTag ("Spinner1")) {
-				GameObject.Find ("Stunts").transform.FindChild ("Spinner1").transform.gameObject.SetActive (false);
+				GameObject.Find ("Stunts").transform.FindChild ("Spinner1").gameObject.SetActive (false);
 				collosion_no--;
 				collosiontext.text = " Life: " + collosion_no;
 				CollosionPAnel.SetActive (true);
 				Invoke ("PanelOFf", 2);
 			}
 			if (Other.gameObject.CompareTag ("Spinner2")) {
-				GameObject.Find ("Stunts").transform.FindChild ("Spinner2").transform.gameObject.SetActive (false);
+				GameObject.Find ("Stunts").transform.FindChild ("Spinner2").gameObject.SetActive (false);
 				collosion_no--;
 				collosiontext.text = " Life: " + collosion_no;
 				CollosionPAnel.SetActive (true);
@@ -186,35 +186,35 @@ namespace ZenFulcrum.Track {
 
 
 			if (Other.gameObject.CompareTag ("Darwaza")) {
-				GameObject.Find ("Stunts").transform.FindChild ("Darwaza").transform.gameObject.SetActive (false);
+				GameObject.Find ("Stunts").transform.FindChild ("Darwaza").gameObject.SetActive (false);
 				collosion_no--;
 				collosiontext.text = " Life: " + collosion_no;
 				CollosionPAnel.SetActive (true);
 				Invoke ("PanelOFf", 2);
 			}
 			if (Other.gameObject.CompareTag ("Darwaza1")) {
-				GameObject.Find ("Stunts").transform.FindChild ("Darwaza1").transform.gameObject.SetActive (false);
+				GameObject.Find ("Stunts").transform.FindChild ("Darwaza1").gameObject.SetActive (false);
 				collosion_no--;
 				collosiontext.text = " Life: " + collosion_no;
 				CollosionPAnel.SetActive (true);
 				Invoke ("PanelOFf", 2);
 			}
 			if (Other.gameObject.CompareTag ("Darwaza2")) {
-				GameObject.Find ("Stunts").transform.FindChild ("Darwaza2").transform.gameObject.SetActive (false);
+				GameObject.Find ("Stunts").transform.FindChild ("Darwaza2").gameObject.SetActive (false);
 				collosion_no--;
 				collosiontext.text = " Life: " + collosion_no;
 				CollosionPAnel.SetActive (true);
 				Invoke ("PanelOFf", 2);
 			}
 			if (Other.gameObject.CompareTag ("Darwaza3")) {
-				GameObject.Find ("Stunts").transform.FindChild ("Darwaza3").transform.gameObject.SetActive (false);
+				GameObject.Find ("Stunts").transform.FindChild ("Darwaza3").gameObject.SetActive (false);
 				collosion_no--;
 				collosiontext.text = " Life: " + collosion_no;
 				CollosionPAnel.SetActive (true);
 				Invoke ("PanelOFf", 2);
 			}
 			if (Other.gameObject.CompareTag ("Darwaza4")) {
-				GameObject.Find ("Stunts").transform.FindChild ("Darwaza4").transform.gameObject.SetActive (false);
+				GameObject.Find ("Stunts").transform.FindChild ("Darwaza4").gameObject.SetActive (false);
 				collosion_no--;
 				collosiontext.text = " Life: " + collosion_no;
 				CollosionPAnel.SetActive (true);
@@ -229,14 +229,14 @@ namespace ZenFulcrum.Track {
 
 
 			if (Other.gameObject.CompareTag ("DumDum")) {
-				GameObject.Find ("Stunts").transform.FindChild ("DumDum").transform.gameObject.SetActive (false);
+				GameObject.Find ("Stunts").transform.FindChild ("DumDum").gameObject.SetActive (false);
 				collosion_no--;
 				collosiontext.text = " Life: " + collosion_no;
 				CollosionPAnel.SetActive (true);
 				Invoke ("PanelOFf", 2);
 			}
 			if (Other.gameObject.CompareTag ("AXE")) {
-				GameObject.Find ("Stunts").transform.FindChild ("AXE").transform.gameObject.SetActive (false);
+				GameObject.Find ("Stunts").transform.FindChild ("AXE").gameObject.SetActive (false);
 				collosion_no--;
 				collosiontext.text = " Life: " + collosion_no;
 				CollosionPAnel.SetActive (true);
@@ -244,7 +244,7 @@ namespace ZenFulcrum.Track {
 			}
 
 			if (Other.gameObject.CompareTag ("Container1Darwaza")) {
-				GameObject.Find ("Stunts").transform.FindChild ("Container1").transform.gameObject.SetActive (false);
+				GameObject.Find ("Stunts").transform.FindChild ("Container1").gameObject.SetActive (false);
 				collosion_no--;
 				collosiontext.text = " Life: " + collosion_no;
 				CollosionPAnel.SetActive (true);
@@ -252,14 +252,14 @@ namespace ZenFulcrum.Track {
 			}
 
 			if (Other.gameObject.CompareTag ("Container2Darwaza")) {
-				GameObject.Find ("Stunts").transform.FindChild ("Container2").transform.gameObject.SetActive (false);
+				GameObject.Find ("Stunts").transform.FindChild ("Container2").gameObject.SetActive (false);
 				collosion_no--;
 				collosiontext.text = " Life: " + collosion_no;
 				CollosionPAnel.SetActive (true);
 				Invoke ("PanelOFf", 2);
 			}
 			if (Other.gameObject.CompareTag ("Coin")) {
-				GameObject.Find ("Cart").transform.FindChild ("CoinParticle").transform.gameObject.SetActive (true);
+				GameObject.Find ("Cart").transform.FindChild ("CoinParticle").gameObject.SetActive (true);
 				PlayUI.count++;
 				Invoke ("CoinParticleOFF", 1f);
 			}
@@ -289,7 +289,7 @@ namespace ZenFulcrum.Track {
 			}	
 			else if (Other.gameObject.CompareTag ("StopAnimatedHand")) {
 				Destroy(Other.gameObject);
-				GameObject.Find ("AnimatedHand").gameObject.SetActive (false);
+				GameObject.Find ("AnimatedHand").SetActive (false);
 			}			
 			else if (Other.gameObject.CompareTag ("EndTutorial")) {
 				Destroy(Other.gameObject);
@@ -330,7 +330,7 @@ namespace ZenFulcrum.Track {
 
 		void CoinParticleOFF()
 		{
-			GameObject.Find ("Cart").transform.FindChild ("CoinParticle").transform.gameObject.SetActive (false);
+			GameObject.Find ("Cart").transform.FindChild ("CoinParticle").gameObject.SetActive (false);
 		}
 		void DetrackCoaster(){
 			GetComponent<TrackCart> ().enabled = !true;
