@@ -333,16 +333,16 @@ namespace ZenFulcrum.Track {
 			GameObject.Find ("Cart").transform.FindChild ("CoinParticle").gameObject.SetActive (false);
 		}
 		void DetrackCoaster(){
-			GetComponent<TrackCart> ().enabled = !true;
+			GetComponent<TrackCart> ().enabled = false;
 			Destroy (GetComponent<FixedJoint> ());
 
-			GameObject.Find ("Cart2").GetComponent<TrackCart> ().enabled = !true;
+			GameObject.Find ("Cart2").GetComponent<TrackCart> ().enabled = false;
 			Destroy (GameObject.Find ("Cart2").GetComponent<FixedJoint> ());
 
-			GameObject.Find ("Cart3").GetComponent<TrackCart> ().enabled = !true;
+			GameObject.Find ("Cart3").GetComponent<TrackCart> ().enabled = false;
 			Destroy (GameObject.Find ("Cart3").GetComponent<FixedJoint> ());
 
-			GameObject.Find ("Cart4").GetComponent<TrackCart> ().enabled = !true;
+			GameObject.Find ("Cart4").GetComponent<TrackCart> ().enabled = false;
 			StartCoroutine ("WaitForLevelFailPanel");
 		}
 
