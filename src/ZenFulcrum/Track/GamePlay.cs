@@ -21,8 +21,8 @@ namespace ZenFulcrum.Track {
 
 		public GameObject[] StarsPAnels;
 
-		int i=0;
-		int j=0;
+		int StopFrames=0;
+		int CamView=0;
 
 		public Material skyboxforWater;
 		public Material Normal_Skybox;
@@ -68,7 +68,7 @@ namespace ZenFulcrum.Track {
 		void OnTriggerStay(Collider Other){
 			if (Other.gameObject.CompareTag ("CoasterStop")) {
 
-				if (i > 150) {
+				if (StopFrames > 150) {
 					AdOnce = true;
 					PlayUI.failcheck = false;
 					Destroy (Other.gameObject);
@@ -105,7 +105,7 @@ namespace ZenFulcrum.Track {
 						} 
 					}
 				}
-				i++;
+				StopFrames++;
 			}
 		}
 
@@ -370,41 +370,41 @@ namespace ZenFulcrum.Track {
 
 
 		public void ChangeCam(){
-			if (j == 0) {
+			if (CamView == 0) {
 				BackCam.transform.position = AboveCamPos.transform.position;
 				BackCam.transform.rotation = AboveCamPos.transform.rotation;
-				j++;
+				CamView++;
 			Debug.Log ("Hy");
 				Debug.Log ("CamChange");
 				
-			} else if (j == 1) {
+			} else if (CamView == 1) {
 
 				Debug.Log ("Heeeeeeeeeeeeeeeeeeeeeeeey");
 				BackCam.SetActive (false);
 				MainCam.SetActive (true);
 				MainCam.GetComponent<Animator> ().SetBool ("MainCamRight", true);
-				j++;
+				CamView++;
 				
-			} else if (j == 2) {
+			} else if (CamView == 2) {
 				MainCam.GetComponent<Animator> ().SetBool ("MainCamFrontView", true);
-				j++;
+				CamView++;
 				
-			} else if (j == 3) {
+			} else if (CamView == 3) {
 				MainCam.GetComponent<Animator> ().SetBool ("MainCamFrontViewCart", true);
-				j++;
+				CamView++;
 				
-			} else if (j == 4) {
+			} else if (CamView == 4) {
 				MainCam.GetComponent<Animator> ().SetBool ("MainCamLeftView", true);
-				j++;
+				CamView++;
 			
-			} else if (j == 5) {
+			} else if (CamView == 5) {
 				BackCam.transform.position = BackCamPos.transform.position;
 				BackCam.transform.rotation = BackCamPos.transform.rotation;
 				BackCam.SetActive (true);
 				MainCam.SetActive (false);
 				MainCam.transform.position = BackCam.transform.position;
 				MainCam.transform.rotation = BackCam.transform.rotation;
-				j = 0;
+				CamView = 0;
 				
 			}
 		}
